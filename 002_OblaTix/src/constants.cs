@@ -1,0 +1,4 @@
+static class Constants
+{
+ public const string cVersion = "10311";
+}
