@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace oblaTix.Tests
+{
+	public class ExtractTests
+	{
+		public static string Report = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Rechnung.rpt");
+
+		// runs extract's own Main and returns what it printed
+		private static string RunExtract(params string[] args)
+		{
+			TextWriter stdout = Console.Out;
+			StringWriter printed = new StringWriter();
+			Console.SetOut(printed);
+			try
+			{
+				Assembly.Load("extract").EntryPoint.Invoke(null, new object[] { args });
+			}
+			finally
+			{
+				Console.SetOut(stdout);
+			}
+			return printed.ToString();
+		}
+
+		[Fact]
+		public void WritesTheMainReportParametersAsXml()
+		{
+			string xml = Path.GetTempFileName();
+			string printed = RunExtract(Report, xml);
+			Assert.Contains("CRLib-Version: 10311", printed);
+			Assert.Contains("Exe-Version: 101", printed);
+			string[] lines = File.ReadAllLines(xml);
+			Assert.Equal("<reportparas>", lines[0]);
+			Assert.Equal(new[] { "<reportpara>", "<prompttext>Kundennummer</prompttext>", "<paraname>Kundennr</paraname>", "<valuetyp>NumberParameter</valuetyp>",
+				"<paravalue>4711</paravalue>", "<maxvalue>99999</maxvalue>", "<minvalue>1</minvalue>", "</reportpara>" }, lines.Skip(1).Take(8));
+			Assert.Equal(3, Array.FindAll(lines, l => l == "<reportpara>").Length);
+			Assert.Contains("<paraname>Bemerkung</paraname>", lines);
+			Assert.DoesNotContain("<paraname>Artikelgruppe</paraname>", lines);
+			Assert.Equal("</reportparas>", lines[lines.Length - 1]);
+		}
+
+		[Fact]
+		public void PrintsTheUsageWithoutArguments()
+		{
+			Assert.EndsWith("Usage: reportpath [xmloutputpath]" + Environment.NewLine, RunExtract());
+		}
+
+		[Fact]
+		public void TakesTheReportFromTheEnvironmentAndWritesToTemp()
+		{
+			string temp = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+			Environment.SetEnvironmentVariable("TEMP", temp);
+			Environment.SetEnvironmentVariable("cd0056_reportpath", Report);
+			try
+			{
+				RunExtract("ignored.rpt");
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("cd0056_reportpath", null);
+			}
+			Assert.Contains("<paraname>Kundennr</paraname>", File.ReadAllLines(Path.Combine(temp, "Rechnung.xml")));
+		}
+	}
+}
