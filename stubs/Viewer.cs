@@ -1,22 +1,22 @@
-// Stand-in for the Crystal Reports runtime (CrystalDecisions.Windows.Forms): a viewer that shows the plain text
-// rendering of its report in a read-only text box.
+// Stand-in for the Crystal Reports runtime (CrystalDecisions.Windows.Forms): a viewer that is a read-only text box
+// showing the plain text rendering of its report.
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 
 namespace CrystalDecisions.Windows.Forms
 {
-	public class CrystalReportViewer : Control
+	public class CrystalReportViewer : TextBox
 	{
-		private readonly TextBox page = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill };
 		private object reportSource;
 
 		public CrystalReportViewer()
 		{
-			this.Controls.Add(this.page);
+			this.Multiline = true;
+			this.ReadOnly = true;
+			this.ScrollBars = ScrollBars.Both;
 		}
 
 		public int ActiveViewIndex { get; set; }
-		public BorderStyle BorderStyle { get; set; }
 		public int ToolPanelWidth { get; set; }
 
 		public object ReportSource
@@ -28,7 +28,7 @@ namespace CrystalDecisions.Windows.Forms
 		public void RefreshReport()
 		{
 			ReportDocument report = this.reportSource as ReportDocument;
-			this.page.Lines = report == null ? new string[0] : string.Join("\f", report.Render()).Split('\n');
+			this.Lines = report == null ? new string[0] : string.Join("\n", report.Render()).Split('\n');
 		}
 	}
 }
