@@ -55,15 +55,6 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public List<Table> Tables { get; } = new List<Table>();
 	}
 
-	public class InternalConnectionInfo
-	{
-		public string Type { get; set; }
-		public string ServerName { get; set; }
-		public string DatabaseName { get; set; }
-		public string UserID { get; set; }
-		public string Password { get; set; }
-	}
-
 	public class PrintOptions
 	{
 		internal int width, height;

@@ -81,6 +81,11 @@ namespace CrystalDecisions.Shared
 		public string Password { get; set; }
 	}
 
+	public class InternalConnectionInfo : ConnectionInfo
+	{
+		public string Type { get; set; }
+	}
+
 	public class TableLogOnInfo
 	{
 		public ConnectionInfo ConnectionInfo { get; set; }

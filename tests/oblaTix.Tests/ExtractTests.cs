@@ -12,21 +12,27 @@ namespace oblaTix.Tests
 	{
 		public static string Report = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Rechnung.rpt");
 
-		// runs extract's own Main and returns what it printed
-		private static string RunExtract(params string[] args)
+		// what the action wrote to standard output
+		public static string Printed(Action action)
 		{
 			TextWriter stdout = Console.Out;
 			StringWriter printed = new StringWriter();
 			Console.SetOut(printed);
 			try
 			{
-				Assembly.Load("extract").EntryPoint.Invoke(null, new object[] { args });
+				action();
 			}
 			finally
 			{
 				Console.SetOut(stdout);
 			}
 			return printed.ToString();
+		}
+
+		// runs extract's own Main
+		private static string RunExtract(params string[] args)
+		{
+			return Printed(() => Assembly.Load("extract").EntryPoint.Invoke(null, new object[] { args }));
 		}
 
 		[Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing.Printing;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -8,32 +7,13 @@ using Xunit;
 namespace oblaTix.Tests
 {
 	// needs the CUPS queue Buero, the default printer (see README.md)
-	public class PrinterTests
+	public class PrinterTests : HostedControl
 	{
-		private readonly OblaTix crystal = new OblaTix();
-		private int errors;
-		private string err;
-
-		public PrinterTests()
-		{
-			this.crystal.OnErrorCrystal += () => this.errors++;
-		}
-
 		// the pages that the stand-in printed, as "printer page copy"
 		private string[] Print(string printerName, int copies, bool collate, int startpage, int endpage)
 		{
-			TextWriter stdout = Console.Out;
-			StringWriter printed = new StringWriter();
-			Console.SetOut(printed);
-			try
-			{
-				this.crystal.printToPrinter(printerName, copies, collate, startpage, endpage, out this.err);
-			}
-			finally
-			{
-				Console.SetOut(stdout);
-			}
-			return Regex.Matches(printed.ToString(), "--- (.*): page (\\d+), copy (\\d+) ---").Cast<Match>()
+			string printed = ExtractTests.Printed(() => this.crystal.printToPrinter(printerName, copies, collate, startpage, endpage, out this.err));
+			return Regex.Matches(printed, "--- (.*): page (\\d+), copy (\\d+) ---").Cast<Match>()
 				.Select(m => m.Groups[1].Value + " " + m.Groups[2].Value + " " + m.Groups[3].Value).ToArray();
 		}
 
@@ -51,7 +31,7 @@ namespace oblaTix.Tests
 		[Fact]
 		public void O9_PrintsCopiesAndPageRangesCollatedOrNot()
 		{
-			this.crystal.openReport(ExtractTests.Report, out this.err);
+			this.Open();
 			Assert.Equal(new[] { "Buero 1 1", "Buero 2 1", "Buero 1 2", "Buero 2 2" }, this.Print("Buero", 2, true, 0, 0));
 			Assert.Equal(new[] { "Buero 2 1", "Buero 2 2" }, this.Print("Buero", 2, false, 2, 2));
 			Assert.Equal(new[] { "Buero 1 1", "Buero 1 2", "Buero 2 1", "Buero 2 2" }, this.Print("", 2, false, 1, 2));
@@ -65,13 +45,10 @@ namespace oblaTix.Tests
 			Action<int, int, int, string> check = (copies, startpage, endpage, message) => {
 				Assert.Empty(this.Print("Buero", copies, true, startpage, endpage));
 				Assert.Equal(message, this.err);
-				Assert.Equal(message, this.crystal.getLastErrorTxt());
-				Assert.StartsWith("void printToPrinter", this.crystal.getLastErrorFunc());
-				Assert.Equal(1, this.errors);
-				this.errors = 0;
+				this.AssertError("void printToPrinter", message);
 			};
 			check(1, 0, 0, "-E- Kein Reportdokument geladen");
-			this.crystal.openReport(ExtractTests.Report, out this.err);
+			this.Open();
 			check(0, 0, 0, "-E- Ungültige Anzahl Kopien: 0");
 			check(10000, 0, 0, "-E- Zu viele Kopien angefordert (Maximum: 9999)");
 			check(1, 2, 1, "-E- Startseite (2) ist größer als Endseite (1)");

@@ -7,31 +7,35 @@ using Xunit;
 namespace oblaTix.Tests
 {
 	// called as a VB6 host calls the control: the events handled, the report opened, then the job's calls
-	public class ReportTests
+	public abstract class HostedControl
 	{
-		private readonly OblaTix crystal = new OblaTix();
-		private int errors;
-		private string err;
+		protected readonly OblaTix crystal = new OblaTix();
+		protected int errors;
+		protected string err;
 
-		public ReportTests()
+		protected HostedControl()
 		{
 			this.crystal.OnErrorCrystal += () => this.errors++;
 		}
 
-		private OblaTix Open()
+		protected OblaTix Open()
 		{
 			this.crystal.openReport(ExtractTests.Report, out this.err);
 			Assert.Equal("", this.err);
 			return this.crystal;
 		}
 
-		private void AssertError(string func, string txt)
+		protected void AssertError(string func, string txt)
 		{
 			Assert.Equal(1, this.errors);
 			Assert.StartsWith(func, this.crystal.getLastErrorFunc());
 			Assert.Equal(txt, this.crystal.getLastErrorTxt());
 			this.errors = 0;
 		}
+	}
+
+	public class ReportTests : HostedControl
+	{
 
 		[Fact]
 		public void O1_OpensAReportAndAnswersAMissingFile()
