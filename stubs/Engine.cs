@@ -110,7 +110,6 @@ namespace CrystalDecisions.CrystalReports.Engine
 
 	public class Section
 	{
-		public string Name { get; set; }
 		public ReportObjects ReportObjects { get; } = new ReportObjects();
 	}
 
@@ -210,7 +209,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 			}
 			foreach (XElement s in report.Elements("section"))
 			{
-				Section section = new Section { Name = (string)s.Attribute("name") };
+				Section section = new Section();
 				foreach (XElement o in s.Elements())
 				{
 					ReportObject reportObject = o.Name == "text" ? new TextObject { Text = o.Value } : (ReportObject)new FieldObject();
