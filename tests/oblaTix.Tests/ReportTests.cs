@@ -46,6 +46,8 @@ namespace oblaTix.Tests
 			this.crystal.openReport("fehlt.rpt", out this.err);
 			Assert.Contains("fehlt.rpt", this.err);
 			this.AssertError("void openReport", this.err);
+			new OblaTix().openReport("fehlt.rpt", out this.err);
+			Assert.Contains("fehlt.rpt", this.err);
 		}
 
 		[Fact]
@@ -112,13 +114,17 @@ namespace oblaTix.Tests
 		{
 			OblaTix c = this.Open();
 			c.addParameter("Stichtag", "2026-12-31", out this.err);
+			c.addParameter("Bemerkung", null, out this.err);
 			c.loadParameter(1, out this.err);
 			c.addParameterByIndex(1, "1000", out this.err);
 			Assert.Equal("", this.err);
-			c.loadParameter(1, out this.err);
+			Assert.Equal(3, c.loadParameter(1, out this.err));
 			Assert.Equal("1000", c.getParameterValue(1, out this.err));
 			Assert.Equal("2026-12-31", c.getParameterValue(2, out this.err));
 			Assert.Equal(1, c.hasParameterCurrentValue(2, out this.err));
+			Assert.Equal(0, this.errors);
+			Assert.Equal("", c.getParameterValue(3, out this.err));
+			this.AssertError("String getParameterValue", "-E- Value null");
 			string pdf = Path.GetTempFileName();
 			c.ExportToDisk(pdf, 5, out this.err);
 			Assert.Contains("Stichtag: 2026-12-31", File.ReadAllText(pdf));
@@ -284,7 +290,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O10_ReadsAndChangesTheFontOfAField()
+		public void O10_ReadsAndChangesTheFontOfFieldsAndTexts()
 		{
 			OblaTix c = this.Open();
 			Assert.Equal("DejaVu Sans", c.getObjectFont("Kundenname", out this.err));
@@ -298,6 +304,9 @@ namespace oblaTix.Tests
 			c.changeObjectFont("betrag", "DejaVu Sans", 11, 2, out this.err);
 			Assert.Equal("DejaVu Sans", c.getObjectFont("Betrag", out this.err));
 			Assert.Equal(11f, c.getObjectFontsize("Betrag", out this.err));
+			c.changeObjectFont("titel", "DejaVu Sans", 16, 2, out this.err);
+			Assert.Equal("DejaVu Sans", c.getObjectFont("Titel", out this.err));
+			Assert.Equal(16f, c.getObjectFontsize("Titel", out this.err));
 			Assert.Equal("", this.err);
 			Assert.Equal(0, this.errors);
 		}
@@ -306,8 +315,8 @@ namespace oblaTix.Tests
 		public void O10_AnswersAnUnknownField()
 		{
 			OblaTix c = this.Open();
-			c.changeObjectFont("Titel", "DejaVu Sans", 11, 2, out this.err);
-			this.AssertError("void changeObjectFont", "-E- Kein Feld Titel");
+			c.changeObjectFont("Gibtsnicht", "DejaVu Sans", 11, 2, out this.err);
+			this.AssertError("void changeObjectFont", "-E- Kein Feld Gibtsnicht");
 			Assert.Equal("", c.getObjectFont("Gibtsnicht", out this.err));
 			this.AssertError("String getObjectFont", "-E- Kein Feld Gibtsnicht");
 			Assert.Equal(0f, c.getObjectFontsize("Gibtsnicht", out this.err));

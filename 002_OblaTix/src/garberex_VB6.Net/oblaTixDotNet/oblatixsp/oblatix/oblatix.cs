@@ -28,7 +28,7 @@ namespace oblaTix
 
 		public event OnChangeSizeViewer_Delegate OnChangeSizeViewer;
 		
-		public event OnError_Delegate OnErrorCrystal;
+		public event OnError_Delegate OnErrorCrystal = delegate { };
 
 		private ReportDocument myReportDocument = null;
 
@@ -157,10 +157,10 @@ namespace oblaTix
 						num++;
 						text = "";
 						text2 = "";
-						foreach (ParameterDiscreteValue parameterDiscreteValue in parameterField.CurrentValues)
+						foreach (ParameterValue parameterValue in parameterField.CurrentValues)
 						{
-                            text = parameterDiscreteValue.Value.ToString();
-                            text2 = parameterDiscreteValue.Description;
+                            text = parameterValue.IsRange ? "" : ((ParameterDiscreteValue)parameterValue).Value?.ToString();
+                            text2 = parameterValue.Description;
                             if (text != "")
                             {
                                 break;
@@ -1918,14 +1918,14 @@ namespace oblaTix
 				IEnumerator enumerator = item.ReportObjects.GetEnumerator();
 				while (enumerator.MoveNext())
 				{
-					if (enumerator.Current != null && enumerator.Current.GetType().ToString().Equals("CrystalDecisions.CrystalReports.Engine.FieldObject"))
+					if (enumerator.Current != null && (enumerator.Current.GetType().ToString().Equals("CrystalDecisions.CrystalReports.Engine.FieldObject") || enumerator.Current is TextObject))
 					{
-						FieldObject fieldObject = (FieldObject)enumerator.Current;
+						ReportObject fieldObject = (ReportObject)enumerator.Current;
 						string text2 = fieldObject.Name.ToUpper();
 						if (text2 == Feldname.ToUpper())
 						{
 							flag = true;
-							font = fieldObject.Font;
+							font = (fieldObject is TextObject) ? ((TextObject)fieldObject).Font : ((FieldObject)fieldObject).Font;
 							text = fieldObject.Name;
 							break;
 						}
@@ -2016,14 +2016,14 @@ namespace oblaTix
 				IEnumerator enumerator = item.ReportObjects.GetEnumerator();
 				while (enumerator.MoveNext())
 				{
-					if (enumerator.Current != null && enumerator.Current.GetType().ToString().Equals("CrystalDecisions.CrystalReports.Engine.FieldObject"))
+					if (enumerator.Current != null && (enumerator.Current.GetType().ToString().Equals("CrystalDecisions.CrystalReports.Engine.FieldObject") || enumerator.Current is TextObject))
 					{
-						FieldObject fieldObject = (FieldObject)enumerator.Current;
+						ReportObject fieldObject = (ReportObject)enumerator.Current;
 						string upperName = fieldObject.Name.ToUpper();
 						if (upperName == Feldname.ToUpper())
 						{
 							flag = true;
-							font = fieldObject.Font;
+							font = (fieldObject is TextObject) ? ((TextObject)fieldObject).Font : ((FieldObject)fieldObject).Font;
 							fieldName = fieldObject.Name;
 							break;
 						}
@@ -2063,14 +2063,14 @@ namespace oblaTix
 				IEnumerator enumerator = item.ReportObjects.GetEnumerator();
 				while (enumerator.MoveNext())
 				{
-					if (enumerator.Current != null && enumerator.Current.GetType().ToString().Equals("CrystalDecisions.CrystalReports.Engine.FieldObject"))
+					if (enumerator.Current != null && (enumerator.Current.GetType().ToString().Equals("CrystalDecisions.CrystalReports.Engine.FieldObject") || enumerator.Current is TextObject))
 					{
-						FieldObject fieldObject = (FieldObject)enumerator.Current;
+						ReportObject fieldObject = (ReportObject)enumerator.Current;
 						string upperName = fieldObject.Name.ToUpper();
 						if (upperName == Feldname.ToUpper())
 						{
 							flag = true;
-							font = fieldObject.Font;
+							font = (fieldObject is TextObject) ? ((TextObject)fieldObject).Font : ((FieldObject)fieldObject).Font;
 							fieldName = fieldObject.Name;
 							break;
 						}
