@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -50,6 +51,33 @@ namespace oblaTix.Tests
 			Assert.Contains("<paraname>Bemerkung</paraname>", lines);
 			Assert.DoesNotContain("<paraname>Artikelgruppe</paraname>", lines);
 			Assert.Equal("</reportparas>", lines[lines.Length - 1]);
+		}
+
+		[Fact]
+		public void EscapesWhatItWrites()
+		{
+			string report = Path.GetTempFileName(), xml = Path.GetTempFileName();
+			File.WriteAllText(report, "<report><parameter name=\"Preis\" prompt=\"Preis &lt; 100 &amp; Rabatt\" value=\"5 &gt; 3\"/></report>");
+			RunExtract(report, xml);
+			XElement para = XDocument.Load(xml).Root.Element("reportpara");
+			Assert.Equal("Preis < 100 & Rabatt", (string)para.Element("prompttext"));
+			Assert.Equal("5 > 3", (string)para.Element("paravalue"));
+		}
+
+		[Fact]
+		public void AnswersAMissingReportWithoutWritingTheXml()
+		{
+			string xml = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+			try
+			{
+				Assert.Contains("fehlt.rpt", RunExtract("fehlt.rpt", xml));
+				Assert.Equal(1, Environment.ExitCode);
+			}
+			finally
+			{
+				Environment.ExitCode = 0;
+			}
+			Assert.False(File.Exists(xml));
 		}
 
 		[Fact]

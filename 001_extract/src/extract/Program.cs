@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Security;
 using System.Windows.Forms;
 using oblaTix;
 
@@ -56,6 +57,12 @@ namespace cd0056_extract
 			}
 
 			cdCRLib.openReport(reportpath, out cdCRLib_error);
+			if (cdCRLib_error != "")
+			{
+				Console.WriteLine(cdCRLib_error);
+				Environment.ExitCode = 1;
+				return;
+			}
 
 			int params_count = cdCRLib.loadParameter(1, out cdCRLib_error);
 
@@ -66,17 +73,17 @@ namespace cd0056_extract
 			{
 				xml.Add("<reportpara>");
 				string prompttext = cdCRLib.getParameterPrompttext(i, out cdCRLib_error);
-				xml.Add("<prompttext>" + prompttext + "</prompttext>");
+				xml.Add("<prompttext>" + SecurityElement.Escape(prompttext) + "</prompttext>");
 				string paraname = cdCRLib.getParameterName(i, out cdCRLib_error);
-				xml.Add("<paraname>" + paraname + "</paraname>");
+				xml.Add("<paraname>" + SecurityElement.Escape(paraname) + "</paraname>");
 				string valuetyp = cdCRLib.getParameterTyp(i, out cdCRLib_error);
 				xml.Add("<valuetyp>" + valuetyp + "</valuetyp>");
 				string paravalue = cdCRLib.getParameterValue(i, out cdCRLib_error);
-				xml.Add("<paravalue>" + paravalue + "</paravalue>");
+				xml.Add("<paravalue>" + SecurityElement.Escape(paravalue) + "</paravalue>");
 				string maxvalue = cdCRLib.getParameterMaxValue(i, out cdCRLib_error);
-				xml.Add("<maxvalue>" + maxvalue + "</maxvalue>");
+				xml.Add("<maxvalue>" + SecurityElement.Escape(maxvalue) + "</maxvalue>");
 				string minvalue = cdCRLib.getParameterMinValue(i, out cdCRLib_error);
-				xml.Add("<minvalue>" + minvalue + "</minvalue>");
+				xml.Add("<minvalue>" + SecurityElement.Escape(minvalue) + "</minvalue>");
 				xml.Add("</reportpara>");
 			}
 
