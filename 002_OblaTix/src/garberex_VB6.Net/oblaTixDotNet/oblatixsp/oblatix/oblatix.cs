@@ -547,7 +547,7 @@ namespace oblaTix
 /// </summary>
 		public string getVersion()
 		{
-			return "10311";
+			return Constants.cVersion;
 		}
 
 /// <summary>
