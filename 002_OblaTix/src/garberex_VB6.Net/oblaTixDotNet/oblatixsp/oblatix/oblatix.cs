@@ -225,7 +225,7 @@ namespace oblaTix
                                         }
                                         if (parameterDiscreteValue2.Description != null)
                                         {
-                                            text2 = parameterDiscreteValue2.Description.ToString();
+                                            text2 = parameterDiscreteValue2.Description;
                                         }
                                         else
                                         {
@@ -238,7 +238,7 @@ namespace oblaTix
                                         text = "";
                                         if (parameterRangeValue.Description != null)
                                         {
-                                            text2 = parameterRangeValue.Description.ToString();
+                                            text2 = parameterRangeValue.Description;
                                         }
                                     }
                                     num2++;
@@ -1945,11 +1945,11 @@ namespace oblaTix
 			}
 			else
 			{
-				float num = Convert.ToSingle(font.Size);
+				float num = font.Size;
 				string name = font.Name;
 				if (changeTyp > 0)
 				{
-					num = (float)size;
+					num = size;
 				}
 				if (changeTyp != 1)
 				{
@@ -2042,7 +2042,7 @@ namespace oblaTix
 				this.OnErrorCrystal();
 				return "";
 			}
-			float num = Convert.ToSingle(font.Size);
+			float num = font.Size;
 			string name = font.Name;
 			string text = name;
             return text;
@@ -2089,7 +2089,7 @@ namespace oblaTix
 				this.OnErrorCrystal();
 				return 0f;
 			}
-			float num = Convert.ToSingle(font.Size);
+			float num = font.Size;
 			string name = font.Name;
 			float result = num;
 			return result;
@@ -2382,17 +2382,17 @@ namespace oblaTix
 			this.SuspendLayout();
 			this.crystalReportViewer1.ActiveViewIndex = -1;
 			this.crystalReportViewer1.BorderStyle = BorderStyle.FixedSingle;
-			((Control)this.crystalReportViewer1).Cursor = Cursors.Default;
-			((Control)this.crystalReportViewer1).Dock = DockStyle.Fill;
-			((Control)this.crystalReportViewer1).Location = new Point(0, 0);
-			((Control)this.crystalReportViewer1).Margin = new Padding(2);
-			((Control)this.crystalReportViewer1).Name = "crystalReportViewer1";
-			((Control)this.crystalReportViewer1).Size = new Size(200, 246);
-			((Control)this.crystalReportViewer1).TabIndex = 0;
+			this.crystalReportViewer1.Cursor = Cursors.Default;
+			this.crystalReportViewer1.Dock = DockStyle.Fill;
+			this.crystalReportViewer1.Location = new Point(0, 0);
+			this.crystalReportViewer1.Margin = new Padding(2);
+			this.crystalReportViewer1.Name = "crystalReportViewer1";
+			this.crystalReportViewer1.Size = new Size(200, 246);
+			this.crystalReportViewer1.TabIndex = 0;
 			this.crystalReportViewer1.ToolPanelWidth = 150;
 			this.AutoScaleDimensions = new SizeF(6f, 13f);
-			((Control)this).Name = "OblaTix";
-			((Control)this).ResumeLayout(false);
+			this.Name = "OblaTix";
+			this.ResumeLayout(false);
 		}
 
         /// <summary>
