@@ -99,7 +99,6 @@ namespace oblaTix
 /// </summary>
 		public void openReport(string filename, out string errorMsg)
 		{
-			string filename2 = filename;
 			try {
 				this.myReportDocument = new ReportDocument();
 			} catch (Exception ex) {
@@ -110,7 +109,7 @@ namespace oblaTix
 				return;
 			}
 			try {
-				this.myReportDocument.Load(filename2);
+				this.myReportDocument.Load(filename);
 			} catch (Exception ex) {
 				errorMsg = ex.Message;
 				this.lasterrorfunktion = "void openReport(String filename,out String errorMsg)";
@@ -166,15 +165,11 @@ namespace oblaTix
                                 break;
                             }
 						}
-						string paraname = parameterField.Name;
-						string paravalue = text;
-						string paravaluedescrip = text2;
-						string text3 = parameterField.ParameterValueType.ToString();
 						parameter value = default(parameter);
-						value.paraname = paraname;
-						value.paravalue = paravalue;
-						value.valuetyp = text3;
-						value.paravaluedescrip = paravaluedescrip;
+						value.paraname = parameterField.Name;
+						value.paravalue = text;
+						value.valuetyp = parameterField.ParameterValueType.ToString();
+						value.paravaluedescrip = text2;
 						value.id = num;
 						value.reportname = parameterField.ReportName;
 						value.isOptionalPrompt = parameterField.IsOptionalPrompt;
@@ -291,8 +286,6 @@ namespace oblaTix
 /// </summary>
 		public void addParameter(string paraname, string paravalue, out string errorMsg)
 		{
-			string name = paraname;
-			string value = paravalue;
 			if (this.myReportDocument != null) {
 				try {
 					this.myReportDocument.SetParameterValue (paraname, paravalue);
@@ -318,14 +311,13 @@ namespace oblaTix
 /// </summary>
 		public void ExportToDisk(string output, int formattyp, out string errorMsg)
 		{
-			string path = output;
 			if (this.myReportDocument != null)
 			{
 				try
 				{
-					if (File.Exists(path))
+					if (File.Exists(output))
 					{
-						File.Delete(path);
+						File.Delete(output);
 					}
 				}
 				catch (Exception ex)
@@ -341,55 +333,55 @@ namespace oblaTix
 					switch (formattyp)
 					{
 					case 1:
-						this.myReportDocument.ExportToDisk(ExportFormatType.CrystalReport, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.CrystalReport, output);
 						break;
 					case 2:
-						this.myReportDocument.ExportToDisk(ExportFormatType.RichText, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.RichText, output);
 						break;
 					case 3:
-						this.myReportDocument.ExportToDisk(ExportFormatType.WordForWindows, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.WordForWindows, output);
 						break;
 					case 4:
-						this.myReportDocument.ExportToDisk(ExportFormatType.Excel, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.Excel, output);
 						break;
 					case 5:
-						this.myReportDocument.ExportToDisk(ExportFormatType.PortableDocFormat, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.PortableDocFormat, output);
 						break;
 					case 6:
-						this.myReportDocument.ExportToDisk(ExportFormatType.HTML32, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.HTML32, output);
 						break;
 					case 7:
-						this.myReportDocument.ExportToDisk(ExportFormatType.HTML40, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.HTML40, output);
 						break;
 					case 8:
-						this.myReportDocument.ExportToDisk(ExportFormatType.ExcelRecord, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.ExcelRecord, output);
 						break;
 					case 9:
-						this.myReportDocument.ExportToDisk(ExportFormatType.Text, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.Text, output);
 						break;
 					case 10:
-						this.myReportDocument.ExportToDisk(ExportFormatType.CharacterSeparatedValues, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.CharacterSeparatedValues, output);
 						break;
 					case 11:
-						this.myReportDocument.ExportToDisk(ExportFormatType.TabSeperatedValues, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.TabSeperatedValues, output);
 						break;
 					case 12:
-						this.myReportDocument.ExportToDisk(ExportFormatType.EditableRTF, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.EditableRTF, output);
 						break;
 					case 13:
-						this.myReportDocument.ExportToDisk(ExportFormatType.Xml, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.Xml, output);
 						break;
 					case 14:
-						this.myReportDocument.ExportToDisk(ExportFormatType.RPTR, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.RPTR, output);
 						break;
 					case 15:
-						this.myReportDocument.ExportToDisk(ExportFormatType.ExcelWorkbook, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.ExcelWorkbook, output);
 						break;
 					case 16:
-						this.myReportDocument.ExportToDisk((ExportFormatType)16, path);
+						this.myReportDocument.ExportToDisk((ExportFormatType)16, output);
 						break;
 					default:
-						this.myReportDocument.ExportToDisk(ExportFormatType.PortableDocFormat, path);
+						this.myReportDocument.ExportToDisk(ExportFormatType.PortableDocFormat, output);
 						break;
 					}
 				}
@@ -430,8 +422,8 @@ namespace oblaTix
 			{
 				try
 				{
-					ConnectionInfo connectionInfo = new ConnectionInfo();
-					TableLogOnInfo tableLogOnInfo = new TableLogOnInfo();
+					ConnectionInfo connectionInfo;
+					TableLogOnInfo tableLogOnInfo;
 					foreach (Table current in this.myReportDocument.Database.Tables)
 					{
 						tableLogOnInfo = current.LogOnInfo;
@@ -447,7 +439,6 @@ namespace oblaTix
 					{
 						foreach (ReportDocument subreport in this.myReportDocument.Subreports)
 						{
-							tableLogOnInfo = new TableLogOnInfo();
 							foreach (Table current2 in subreport.Database.Tables)
 							{
 								tableLogOnInfo = current2.LogOnInfo;
@@ -631,7 +622,6 @@ namespace oblaTix
 						value.database = internalConnectionInfo.DatabaseName;
 						value.userid = internalConnectionInfo.UserID;
 						value.passwd = internalConnectionInfo.Password;
-						value.typ = internalConnectionInfo.Type.ToString();
 						this.connections.Add(value.id, value);
 					}
 				}
@@ -1216,12 +1206,8 @@ namespace oblaTix
 			try
 			{
 				PageMargins pageMargins = this.myReportDocument.PrintOptions.PageMargins;
-				string text2;
-                PageMargins pageMargins2;
-                text = pageMargins.topMargin.ToString() + ";" + this.myReportDocument.PrintOptions.PageMargins.leftMargin.ToString() + ";";
-				text2 = text;
-				pageMargins2 = this.myReportDocument.PrintOptions.PageMargins;
-				text = text2 + pageMargins2.bottomMargin.ToString() + ";" + this.myReportDocument.PrintOptions.PageMargins.rightMargin.ToString();
+                text = pageMargins.topMargin.ToString() + ";" + pageMargins.leftMargin.ToString() + ";";
+				text = text + pageMargins.bottomMargin.ToString() + ";" + pageMargins.rightMargin.ToString();
 			}
 			catch (Exception ex)
 			{
@@ -1910,7 +1896,6 @@ namespace oblaTix
 		{
 			Font font = null;
 			bool flag = false;
-			string text = "";
 			errorMsg = "";
             Sections sections = this.myReportDocument.ReportDefinition.Sections;
 			foreach (Section item in sections)
@@ -1926,7 +1911,6 @@ namespace oblaTix
 						{
 							flag = true;
 							font = (fieldObject is TextObject) ? ((TextObject)fieldObject).Font : ((FieldObject)fieldObject).Font;
-							text = fieldObject.Name;
 							break;
 						}
 					}
@@ -2008,7 +1992,6 @@ namespace oblaTix
 		{
 			Font font = null;
 			bool flag = false;
-			string fieldName = "";
 			errorMsg = "";
             Sections sections = this.myReportDocument.ReportDefinition.Sections;
 			foreach (Section item in sections)
@@ -2024,7 +2007,6 @@ namespace oblaTix
 						{
 							flag = true;
 							font = (fieldObject is TextObject) ? ((TextObject)fieldObject).Font : ((FieldObject)fieldObject).Font;
-							fieldName = fieldObject.Name;
 							break;
 						}
 					}
@@ -2042,10 +2024,7 @@ namespace oblaTix
 				this.OnErrorCrystal();
 				return "";
 			}
-			float num = font.Size;
-			string name = font.Name;
-			string text = name;
-            return text;
+			return font.Name;
 		}
 
 /// <summary>
@@ -2055,7 +2034,6 @@ namespace oblaTix
 		{
 			Font font = null;
 			bool flag = false;
-			string fieldName = "";
 			errorMsg = "";
             Sections sections = this.myReportDocument.ReportDefinition.Sections;
 			foreach (Section item in sections)
@@ -2071,7 +2049,6 @@ namespace oblaTix
 						{
 							flag = true;
 							font = (fieldObject is TextObject) ? ((TextObject)fieldObject).Font : ((FieldObject)fieldObject).Font;
-							fieldName = fieldObject.Name;
 							break;
 						}
 					}
@@ -2089,10 +2066,7 @@ namespace oblaTix
 				this.OnErrorCrystal();
 				return 0f;
 			}
-			float num = font.Size;
-			string name = font.Name;
-			float result = num;
-			return result;
+			return font.Size;
 		}
 
 /// <summary>
@@ -2347,7 +2321,6 @@ namespace oblaTix
 /// </summary>
 		public void addParameterByIndex(int index, string paravalue, out string errorMsg)
 		{
-			string value = paravalue;
 			if (this.myReportDocument != null) {
 				try {
                     this.myReportDocument.SetParameterValue(this.parameters[index].paraname, paravalue);
