@@ -129,13 +129,13 @@ namespace oblaTix
 			this.defValues = new Dictionary<KeyValuePair<int, int>, string>();
 			this.defDiscrip = new Dictionary<KeyValuePair<int, int>, string>();
 			int num = 0;
-			string text = "";
+			string paravalue = "";
 			if (this.myReportDocument != null)
 			{
 				foreach (ParameterField parameterField in this.myReportDocument.ParameterFields)
 				{
-                    text = "";
-                    string text2 = "";
+                    paravalue = "";
+                    string paravaluedescrip = "";
                     if (parameterField.Name != "")
                     {
                         if (parameterField.ReportParameterType != ParameterType.ReportParameter)
@@ -154,22 +154,22 @@ namespace oblaTix
                             }
                         }
 						num++;
-						text = "";
-						text2 = "";
+						paravalue = "";
+						paravaluedescrip = "";
 						foreach (ParameterValue parameterValue in parameterField.CurrentValues)
 						{
-                            text = parameterValue.IsRange ? "" : ((ParameterDiscreteValue)parameterValue).Value?.ToString();
-                            text2 = parameterValue.Description;
-                            if (text != "")
+                            paravalue = parameterValue.IsRange ? "" : ((ParameterDiscreteValue)parameterValue).Value?.ToString();
+                            paravaluedescrip = parameterValue.Description;
+                            if (paravalue != "")
                             {
                                 break;
                             }
 						}
 						parameter value = default(parameter);
 						value.paraname = parameterField.Name;
-						value.paravalue = text;
+						value.paravalue = paravalue;
 						value.valuetyp = parameterField.ParameterValueType.ToString();
-						value.paravaluedescrip = text2;
+						value.paravaluedescrip = paravaluedescrip;
 						value.id = num;
 						value.reportname = parameterField.ReportName;
 						value.isOptionalPrompt = parameterField.IsOptionalPrompt;
@@ -200,47 +200,47 @@ namespace oblaTix
 						{
 							value.minvalue = "";
 						}
-						int num2 = 0;
-						foreach (ParameterFieldDefinition current3 in this.myReportDocument.DataDefinition.ParameterFields)
+						int countDefValue = 0;
+						foreach (ParameterFieldDefinition parameterFieldDefinition in this.myReportDocument.DataDefinition.ParameterFields)
 						{
-							if (current3.ParameterFieldName == parameterField.Name)
+							if (parameterFieldDefinition.ParameterFieldName == parameterField.Name)
 							{
-								foreach (ParameterValue value2 in current3.DefaultValues)
+								foreach (ParameterValue defaultValue in parameterFieldDefinition.DefaultValues)
 								{
-                                    if (!value2.IsRange)
+                                    if (!defaultValue.IsRange)
                                     {
-                                        ParameterDiscreteValue parameterDiscreteValue2 = (ParameterDiscreteValue)value2;
-                                        if (parameterDiscreteValue2.Value != null)
+                                        ParameterDiscreteValue parameterDiscreteValue = (ParameterDiscreteValue)defaultValue;
+                                        if (parameterDiscreteValue.Value != null)
                                         {
-                                            text = parameterDiscreteValue2.Value.ToString();
+                                            paravalue = parameterDiscreteValue.Value.ToString();
                                         }
                                         else
                                         {
-                                            text = "";
+                                            paravalue = "";
                                         }
-                                        if (parameterDiscreteValue2.Description != null)
+                                        if (parameterDiscreteValue.Description != null)
                                         {
-                                            text2 = parameterDiscreteValue2.Description;
+                                            paravaluedescrip = parameterDiscreteValue.Description;
                                         }
                                         else
                                         {
-                                            text2 = "";
+                                            paravaluedescrip = "";
                                         }
                                     }
                                     else
                                     {
-                                        ParameterRangeValue parameterRangeValue = (ParameterRangeValue)value2;
-                                        text = "";
+                                        ParameterRangeValue parameterRangeValue = (ParameterRangeValue)defaultValue;
+                                        paravalue = "";
                                         if (parameterRangeValue.Description != null)
                                         {
-                                            text2 = parameterRangeValue.Description;
+                                            paravaluedescrip = parameterRangeValue.Description;
                                         }
                                     }
-                                    num2++;
-                                    this.defValues.Add(new KeyValuePair<int, int>(num, num2), text);
-                                    this.defDiscrip.Add(new KeyValuePair<int, int>(num, num2), text2);
+                                    countDefValue++;
+                                    this.defValues.Add(new KeyValuePair<int, int>(num, countDefValue), paravalue);
+                                    this.defDiscrip.Add(new KeyValuePair<int, int>(num, countDefValue), paravaluedescrip);
 								}
-								value.countDefValue = num2;
+								value.countDefValue = countDefValue;
 								break;
 							}
 						}
@@ -424,30 +424,30 @@ namespace oblaTix
 				{
 					ConnectionInfo connectionInfo;
 					TableLogOnInfo tableLogOnInfo;
-					foreach (Table current in this.myReportDocument.Database.Tables)
+					foreach (Table table in this.myReportDocument.Database.Tables)
 					{
-						tableLogOnInfo = current.LogOnInfo;
+						tableLogOnInfo = table.LogOnInfo;
 						connectionInfo = tableLogOnInfo.ConnectionInfo;
 						if (connectionInfo.ServerName != dns)
 						{
 							connectionInfo.ServerName = dns;
 							tableLogOnInfo.ConnectionInfo = connectionInfo;
-							current.ApplyLogOnInfo(tableLogOnInfo);
+							table.ApplyLogOnInfo(tableLogOnInfo);
 						}
 					}
 					if (withSubReports == 1)
 					{
 						foreach (ReportDocument subreport in this.myReportDocument.Subreports)
 						{
-							foreach (Table current2 in subreport.Database.Tables)
+							foreach (Table table in subreport.Database.Tables)
 							{
-								tableLogOnInfo = current2.LogOnInfo;
+								tableLogOnInfo = table.LogOnInfo;
 								connectionInfo = tableLogOnInfo.ConnectionInfo;
 								if (connectionInfo.ServerName != dns)
 								{
 									connectionInfo.ServerName = dns;
 									tableLogOnInfo.ConnectionInfo = connectionInfo;
-									current2.ApplyLogOnInfo(tableLogOnInfo);
+									table.ApplyLogOnInfo(tableLogOnInfo);
 								}
 							}
 						}
@@ -1905,12 +1905,12 @@ namespace oblaTix
 				{
 					if (enumerator.Current != null && (enumerator.Current.GetType().ToString().Equals("CrystalDecisions.CrystalReports.Engine.FieldObject") || enumerator.Current is TextObject))
 					{
-						ReportObject fieldObject = (ReportObject)enumerator.Current;
-						string text2 = fieldObject.Name.ToUpper();
-						if (text2 == Feldname.ToUpper())
+						ReportObject reportObject = (ReportObject)enumerator.Current;
+						string upperName = reportObject.Name.ToUpper();
+						if (upperName == Feldname.ToUpper())
 						{
 							flag = true;
-							font = (fieldObject is TextObject) ? ((TextObject)fieldObject).Font : ((FieldObject)fieldObject).Font;
+							font = (reportObject is TextObject) ? ((TextObject)reportObject).Font : ((FieldObject)reportObject).Font;
 							break;
 						}
 					}
@@ -1939,10 +1939,10 @@ namespace oblaTix
 				{
 					name = Fontname;
 				}
-				Font font2 = null;
+				Font newFont = null;
 				try
 				{
-					font2 = new Font(name, num);
+					newFont = new Font(name, num);
 				}
 				catch (Exception ex)
 				{
@@ -1952,17 +1952,17 @@ namespace oblaTix
 					this.OnErrorCrystal();
 					return;
 				}
-				if (font2 != null)
+				if (newFont != null)
 				{
 					try
 					{
 						switch (this.myReportDocument.ReportDefinition.ReportObjects[Feldname].Kind)
 						{
                             case ReportObjectKind.FieldObject:
-                                ((FieldObject)this.myReportDocument.ReportDefinition.ReportObjects[Feldname]).ApplyFont(font2);
+                                ((FieldObject)this.myReportDocument.ReportDefinition.ReportObjects[Feldname]).ApplyFont(newFont);
                                 break;
                             case ReportObjectKind.TextObject:
-                                ((TextObject)this.myReportDocument.ReportDefinition.ReportObjects[Feldname]).ApplyFont(font2);
+                                ((TextObject)this.myReportDocument.ReportDefinition.ReportObjects[Feldname]).ApplyFont(newFont);
                                 break;
                             default:
 								errorMsg = "-E- Objektart nicht Text oder Field wird nicht unterstützt";
@@ -2001,12 +2001,12 @@ namespace oblaTix
 				{
 					if (enumerator.Current != null && (enumerator.Current.GetType().ToString().Equals("CrystalDecisions.CrystalReports.Engine.FieldObject") || enumerator.Current is TextObject))
 					{
-						ReportObject fieldObject = (ReportObject)enumerator.Current;
-						string upperName = fieldObject.Name.ToUpper();
+						ReportObject reportObject = (ReportObject)enumerator.Current;
+						string upperName = reportObject.Name.ToUpper();
 						if (upperName == Feldname.ToUpper())
 						{
 							flag = true;
-							font = (fieldObject is TextObject) ? ((TextObject)fieldObject).Font : ((FieldObject)fieldObject).Font;
+							font = (reportObject is TextObject) ? ((TextObject)reportObject).Font : ((FieldObject)reportObject).Font;
 							break;
 						}
 					}
@@ -2043,12 +2043,12 @@ namespace oblaTix
 				{
 					if (enumerator.Current != null && (enumerator.Current.GetType().ToString().Equals("CrystalDecisions.CrystalReports.Engine.FieldObject") || enumerator.Current is TextObject))
 					{
-						ReportObject fieldObject = (ReportObject)enumerator.Current;
-						string upperName = fieldObject.Name.ToUpper();
+						ReportObject reportObject = (ReportObject)enumerator.Current;
+						string upperName = reportObject.Name.ToUpper();
 						if (upperName == Feldname.ToUpper())
 						{
 							flag = true;
-							font = (fieldObject is TextObject) ? ((TextObject)fieldObject).Font : ((FieldObject)fieldObject).Font;
+							font = (reportObject is TextObject) ? ((TextObject)reportObject).Font : ((FieldObject)reportObject).Font;
 							break;
 						}
 					}
