@@ -18,7 +18,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O8_ReadsTheQueuesPaperSourceAndDuplex()
+		public void ReadsTheQueuesPaperSourceAndDuplex()
 		{
 			PrinterSettings settings = new PrinterSettings { PrinterName = "Buero" };
 			int rawKind, duplex;
@@ -29,7 +29,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O9_PrintsCopiesAndPageRangesCollatedOrNot()
+		public void PrintsCopiesAndPageRangesCollatedOrNot()
 		{
 			this.Open();
 			Assert.Equal(new[] { "Buero 1 1", "Buero 2 1", "Buero 1 2", "Buero 2 2" }, this.Print("Buero", 2, true, 0, 0));
@@ -40,7 +40,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O9_ChecksItsArguments()
+		public void PrintingChecksItsArguments()
 		{
 			Action<int, int, int, string> check = (copies, startpage, endpage, message) => {
 				Assert.Empty(this.Print("Buero", copies, true, startpage, endpage));

@@ -38,7 +38,7 @@ namespace oblaTix.Tests
 	{
 
 		[Fact]
-		public void O1_OpensAReportAndAnswersAMissingFile()
+		public void OpensAReportAndAnswersAMissingFile()
 		{
 			Assert.Equal(0, this.crystal.checkKlass());
 			Assert.Equal(1, this.Open().checkKlass());
@@ -51,7 +51,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O2_ReadsTheParametersAndTheirProperties()
+		public void ReadsTheParametersAndTheirProperties()
 		{
 			OblaTix c = this.Open();
 			Assert.Equal(3, c.loadParameter(1, out this.err));
@@ -79,7 +79,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O2_ParameterFlagsAndSubreports()
+		public void ParameterFlagsAndSubreports()
 		{
 			OblaTix c = this.Open();
 			c.loadParameter(1, out this.err);
@@ -96,7 +96,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O2_AnswersAnUnknownItemAndAMissingReport()
+		public void ParametersAnswerAnUnknownItemAndAMissingReport()
 		{
 			Assert.Equal(0, this.crystal.loadParameter(1, out this.err));
 			this.AssertError("int loadParameter", "-E- Kein Reportdokument geladen");
@@ -110,7 +110,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O3_SetsValuesByNameAndByIndex()
+		public void SetsValuesByNameAndByIndex()
 		{
 			OblaTix c = this.Open();
 			c.addParameter("Stichtag", "2026-12-31", out this.err);
@@ -132,7 +132,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O3_AnswersAnUnknownParameterOrIndex()
+		public void AnswersAnUnknownParameterOrIndex()
 		{
 			this.crystal.addParameter("Stichtag", "1", out this.err);
 			this.AssertError("void addParameter", "-E- Kein Reportdokument geladen");
@@ -145,7 +145,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O4_ExportsEveryFormat()
+		public void ExportsEveryFormat()
 		{
 			OblaTix c = this.Open();
 			c.addParameter("Stichtag", "2026-12-31", out this.err);
@@ -161,7 +161,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O4_ARequiredParameterWithoutValueEndsInTheParameterException()
+		public void ARequiredParameterWithoutValueEndsInTheParameterException()
 		{
 			string file = Path.GetTempFileName();
 			this.crystal.ExportToDisk(file, 5, out this.err);
@@ -173,7 +173,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O5_O6_ReadsAndChangesTheConnections()
+		public void ReadsAndChangesTheConnections()
 		{
 			OblaTix c = this.Open();
 			Assert.Equal(2, c.loadConn(out this.err));
@@ -189,7 +189,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O6_ChangesTheSubreportsTablesOnRequest()
+		public void ChangesTheSubreportsTablesOnRequest()
 		{
 			Func<string> subreportServer = () => this.Subreport().Database.Tables[0].LogOnInfo.ConnectionInfo.ServerName;
 			this.Open().changeODBCDatabase("Neu", 0, out this.err);
@@ -206,7 +206,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O5_O6_AnswerAMissingReportAndAnUnknownItem()
+		public void ConnectionsAnswerAMissingReportAndAnUnknownItem()
 		{
 			Assert.Equal(0, this.crystal.loadConn(out this.err));
 			this.AssertError("int loadConn", "-E- Kein Reportdokument geladen");
@@ -218,7 +218,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O7_ReadsAndChangesThePrintOptions()
+		public void ReadsAndChangesThePrintOptions()
 		{
 			OblaTix c = this.Open();
 			Assert.Equal("Drucker:Buero ;Papierfach:Upper ;Orientierung:Portrait ;Duplex:Simplex ;Groesse:PaperA4 ;Margins:0;0;0;0 ;ContentH:16838 ;ContentW:11906",
@@ -246,7 +246,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O7_EveryListedOptionCanBeSet()
+		public void EveryListedPrintOptionCanBeSet()
 		{
 			OblaTix c = this.Open();
 			int size;
@@ -278,7 +278,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O7_AnswersAMissingReport()
+		public void PrintOptionsAnswerAMissingReport()
 		{
 			Assert.Equal("", this.crystal.getPrintOptPrinterName(out this.err));
 			Assert.NotEqual("", this.err);
@@ -290,7 +290,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O10_ReadsAndChangesTheFontOfFieldsAndTexts()
+		public void ReadsAndChangesTheFontOfFieldsAndTexts()
 		{
 			OblaTix c = this.Open();
 			Assert.Equal("DejaVu Sans", c.getObjectFont("Kundenname", out this.err));
@@ -312,7 +312,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O10_AnswersAnUnknownField()
+		public void AnswersAnUnknownField()
 		{
 			OblaTix c = this.Open();
 			c.changeObjectFont("Gibtsnicht", "DejaVu Sans", 11, 2, out this.err);
@@ -324,7 +324,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O12_RefreshDropsTheValuesSetSinceOpening()
+		public void RefreshDropsTheValuesSetSinceOpening()
 		{
 			OblaTix c = this.Open();
 			c.addParameter("Kundennr", "1000", out this.err);
@@ -342,7 +342,7 @@ namespace oblaTix.Tests
 		}
 
 		[Fact]
-		public void O13_RegistersAndUnregistersTheControl()
+		public void RegistersAndUnregistersTheControl()
 		{
 			string clsid = "CLSID\\{" + Guid.NewGuid().ToString().ToUpper() + "}";
 			Registry.ClassesRoot.CreateSubKey(clsid + "\\InprocServer32").Close();

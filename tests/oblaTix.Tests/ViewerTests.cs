@@ -7,7 +7,7 @@ namespace oblaTix.Tests
 	public class ViewerTests
 	{
 		[Fact]
-		public void O11_ShowsTheReportInTheViewer()
+		public void ShowsTheReportInTheViewer()
 		{
 			string err;
 			int sizeChanges = 0;
